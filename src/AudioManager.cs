@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class AudioManager : MonoBehaviour
+{
+    public static AudioManager instance = null;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Only the first instance becomes the shared one; a later copy still survives scene loads
+        // but is never referenced.
+        if (AudioManager.instance == null) AudioManager.instance = this;
+        DontDestroyOnLoad(this.gameObject);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
