@@ -51,10 +51,9 @@ public class CameraController : MonoBehaviour
             // message.
             if (!gameManager.instance.aAtteintLeGoal)
             {
-                // The bound is re-rolled each iteration, so the spin ends once i passes a fresh
-                // random value in [180, 540); the total turn is usually shorter than one roll
-                // suggests.
-                for (i = actualRotation; i < actualRotation + Random.Range(180, 540); i++)
+                // The spin's length is rolled once, in [180, 540).
+                int tour = Random.Range(180, 540);
+                for (i = actualRotation; i < actualRotation + tour; i++)
                 {
                     maCamera.transform.rotation = Quaternion.Euler(0, 0, i);
                     yield return new WaitForSeconds(.01f);
@@ -113,10 +112,9 @@ public class CameraController : MonoBehaviour
             float initialSize = maCamera.GetComponent<Camera>().orthographicSize;
             float finalSize = Random.Range(1.5f, 7f);
 
-            for (int i = 0; i < 10; i++)
+            for (int i = 1; i <= 10; i++)
             {
-                // Steps run 0..9, so i/10 tops out at 0.9 and the zoom stops one tenth short of
-                // finalSize; e.g. 5 to 7 ends at 6.8.
+                // Steps run 1..10, so the zoom ends on finalSize.
                 maCamera.GetComponent<Camera>().orthographicSize = initialSize + ((finalSize - initialSize) * (i/10f));
                 yield return new WaitForSeconds(.05f);
             }
