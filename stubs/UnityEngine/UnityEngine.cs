@@ -37,7 +37,7 @@ namespace UnityEngine
         internal bool kept;
         public string name;
         public string tag = "Untagged";
-        public bool activeInHierarchy = true;
+        public bool activeInHierarchy { get; private set; } = true;
         public Transform transform;
 
         public GameObject(string name)
@@ -172,7 +172,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime = .02f;
+        public static float deltaTime => .02f;
         public static float time => Engine.frame * deltaTime;
     }
 
