@@ -58,7 +58,7 @@ Engine.scenes["Niveau"] = () =>
     player.tag = "Player";
     playerController joueur = player.AddComponent<playerController>();
     joueur.myRB = player.AddComponent<Rigidbody2D>();
-    joueur.vitesseDeplacement = 500;
+    joueur.vitesseDeplacement = 50;
     player.AddComponent<CircleCollider2D>();
     rig = At("Rig", 0, 0);
     rig.transform.position = new Vector3(0, 0, -10);

@@ -7,9 +7,9 @@ public class AudioManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Only the first instance becomes the shared one; a later copy still survives scene loads
-        // but is never referenced.
+        // Only the first instance becomes the shared one; a later copy is destroyed.
         if (AudioManager.instance == null) AudioManager.instance = this;
+        else Destroy(this.gameObject);
         DontDestroyOnLoad(this.gameObject);
     }
 

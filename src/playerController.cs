@@ -24,10 +24,10 @@ public class playerController : MonoBehaviour
         {
             myRB.AddForce(new Vector2(Input.GetAxisRaw("Horizontal"), Input.GetAxisRaw("Vertical")) * vitesseDeplacement);
             delaiSecuriteDeplacement = 0.04f;
-        } else
+        } else if (Input.GetAxisRaw("Horizontal") == 0 && Input.GetAxisRaw("Vertical") == 0)
         {
-            // Any frame without applied force zeroes the velocity, so the ball stops as soon as
-            // keys are released.
+            // A frame with no key held zeroes the velocity, so the ball stops as soon as keys are
+            // released.
             myRB.velocity = Vector2.zero;
         }
     }

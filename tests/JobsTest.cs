@@ -85,7 +85,8 @@ public class JobsTest
         Level(() => { });
         Input.axes["Horizontal"] = 1;
         Engine.Run(1);
-        Assert.InRange(player.transform.position.x, 2, 5);
+        // Pushed every third frame while held, the ball gathers speed.
+        Assert.InRange(player.transform.position.x, 60, 100);
         Input.axes["Horizontal"] = 0;
         Engine.Run(.1f);
         float x = player.transform.position.x;
@@ -223,13 +224,13 @@ public class JobsTest
     [Fact]
     public void MusicCarriesOverSceneLoadsUntilAManagerDestroyer()
     {
-        AudioManager musique = null;
+        AudioManager musique = null, copie = null;
         Load(() => musique = At<AudioManager>(0, 0));
-        Engine.scenes["Encore"] = () => At<AudioManager>(0, 0);
+        Engine.scenes["Encore"] = () => copie = At<AudioManager>(0, 0);
         Engine.scenes["Fin"] = () => At<managerDestroyer>(0, 0);
         SceneManager.LoadScene("Encore");
         Engine.Run(.1f);
-        Assert.True(musique != null && musique == AudioManager.instance);
+        Assert.True(musique != null && musique == AudioManager.instance && copie == null);
         SceneManager.LoadScene("Fin");
         Engine.Run(.1f);
         Assert.True(musique == null);
